@@ -9,6 +9,15 @@ public class BtnNivel : MonoBehaviour
 	public int nivel;
 	public bool bloqueado;
 
+	// A locked level loads nothing.
+	public void cargarNivel ()
+	{
+		if (!bloqueado) {
+			Constantes.NIVEL = nivel;
+			Constantes.TURNO = true;
+			SceneManager.LoadScene (Niveles.NIVEL + nivel);
+		}
+	}
 
 
 

@@ -185,6 +185,7 @@ public class CanvasNivel : MonoBehaviour
 
         if (fin)
         {
+            Constantes.TURNO = false;
             // Coroutines are started by name so that StopCoroutine with the same string can stop
             // them.
             StartCoroutine("ocultarNotificacionTurno");

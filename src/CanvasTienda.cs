@@ -547,6 +547,7 @@ public class CanvasTienda : MonoBehaviour
             btnHelp.SetActive(false);
             btnMusic.SetActive(false);
             help.SetActive(false);
+            banderaAyuda = true;
             ad.SetActive(false);
             banderaTienda = false;
             tienda.SetActive(true);
@@ -730,8 +731,7 @@ public class CanvasTienda : MonoBehaviour
 
     public void showHelp()
     {
-        // banderaAyuda true means help is hidden. openTienda can hide help without resetting this
-        // flag, so the next call may only set the flag without showing help.
+        // banderaAyuda true means help is hidden.
         if (banderaAyuda == true)
         {
             banderaAyuda = false;
