@@ -48,10 +48,10 @@ namespace UnityEngine
             return copia;
         }
 
-        /// <summary>Removes the object and its children from the scene at once.</summary>
+        /// <summary>Removes the game object and its children from the scene at once.</summary>
         public static void Destroy(Object obj)
         {
-            GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
+            GameObject go = (GameObject)obj;
             go.transform.SetParent(null);
             SceneManager.quitar(go);
         }
