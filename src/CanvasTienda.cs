@@ -164,6 +164,11 @@ public class CanvasTienda : MonoBehaviour
         // attack tens and units, 6 and 7 defence tens and units, 9 buy button, 10 equip button.
         // Reordering the children in the scene breaks every method below.
         indicadores.SetActive(true);
+        // The stat children 3 to 8 show again after indicadoresMedicina hid them.
+        for (int i = 3; i <= 8; i++)
+        {
+            indicadores.transform.GetChild(i).gameObject.SetActive(true);
+        }
 
         int ataque = producto.GetComponent<Producto>().ataque;
         int defensa = producto.GetComponent<Producto>().defensa;
@@ -363,6 +368,10 @@ public class CanvasTienda : MonoBehaviour
     public void indicadoresAtaque(GameObject producto)
     {
         indicadores.SetActive(true);
+        for (int i = 3; i <= 8; i++)
+        {
+            indicadores.transform.GetChild(i).gameObject.SetActive(true);
+        }
 
         int ataque = producto.GetComponent<Producto>().ataque;
         int defensa = producto.GetComponent<Producto>().defensa;

@@ -153,6 +153,11 @@ public class TiendaTests
         Assert.False(Partida.visible(INDICADORES + "comprar"));
         Assert.Equal("25", Partida.textura(INDICADORES + "ataque1") + Partida.textura(INDICADORES + "ataque2"));
         Assert.True(Partida.visible(INDICADORES + "quemadura"));
+        // The stats that a medicine hides show again.
+        Partida.ordenes("medicina", "producto Botiquin", "ataques", "producto Bola de fuego");
+        Assert.True(Partida.visible(INDICADORES + "ataque1"));
+        Partida.ordenes("medicina", "producto Botiquin", "ropa", "producto Casco de hierro");
+        Assert.True(Partida.visible(INDICADORES + "defensa1"));
     }
 
     [Fact]
