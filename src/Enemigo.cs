@@ -207,8 +207,9 @@ public class Enemigo : MonoBehaviour {
     {
         bool curar = true;
         bool entro = false;
-        // The counter grows every turn, paralysed or not, and is reset only when paralysis ends.
-        turnosParalizado ++;
+        // The counter grows only on paralysed turns, and is reset when paralysis ends.
+        if (paralizado)
+            turnosParalizado ++;
 
         //Validar si se debe curar el enemigo de paralizado
         if (paralizado && this.antiParalizado > 0 )

@@ -114,6 +114,24 @@ public class NivelTests
     }
 
     [Fact]
+    public void LaParalisisDelEnemigoDuraVariosTurnos()
+    {
+        jugar(null, "Golpe", "Rayo");
+        ataque("player", "Rayo").porcentaje = 1;
+        for (int i = 0; i < 3; i++)
+        {
+            player.salud = 100;
+            Partida.ordenes("ataques", "ataque 1");
+            Juego.esperar(5.3f);
+        }
+        player.salud = 100;
+        Partida.ordenes("ataques", "ataque 2");
+        Assert.True(enemigo.paralizado);
+        Juego.esperar(5.3f);
+        Assert.True(enemigo.paralizado);
+    }
+
+    [Fact]
     public void LaDefensaDelJugadorDuraUnGolpe()
     {
         jugar(null, "Escudo");
