@@ -150,6 +150,7 @@ public class CanvasNivel : MonoBehaviour
         crearBotonesAtaques();
         menuAtaquesOpciones.SetActive(bandera);
         menuInventarioOpciones.SetActive(false);
+        contadorMenuInventario = true;
     }
 
     public void menuInventario()
