@@ -122,7 +122,7 @@ public class Enemigo : MonoBehaviour {
         int[] arregloAtaque = new int[tamanio];
 
 
-        bool defensa = false;
+        bool atacar = false;
         
 
         Utilerias.asignarValoresAleatoriosArreglo(arregloAtaque, tamanio, 2);
@@ -133,7 +133,7 @@ public class Enemigo : MonoBehaviour {
         // defensive move is left.
         if (ataque && !paralizado){
             Debug.Log("Ataque");
-            defensa = true;
+            atacar = true;
         }else
         {
             Debug.Log("Defensa");
@@ -150,12 +150,12 @@ public class Enemigo : MonoBehaviour {
             else
             {
                 // With no defensive move available the enemy falls back to attacking.
-                defensa = true;
+                atacar = true;
             }
             
         }
 
-        if (defensa)
+        if (atacar)
         {
             //Ataque
             bool forEnemigo;
