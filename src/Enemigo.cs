@@ -87,11 +87,11 @@ public class Enemigo : MonoBehaviour {
     public void recibirAtaque(int dano) {
         // Both the temporary and the level defence bonuses are subtracted before factorDano scales
         // the result, e.g. dano 20, bonuses 5 and 3, factor 1.5 gives 18.
-        float daPla = dano - aumentoDefensa - aumentoDefensaNivel;
+        float danoRecibido = dano - aumentoDefensa - aumentoDefensaNivel;
         // A hit weaker than the defence does no damage instead of healing.
-        if (daPla < 0)
-            daPla = 0.0f;
-        salud -= (daPla * factorDano);
+        if (danoRecibido < 0)
+            danoRecibido = 0.0f;
+        salud -= (danoRecibido * factorDano);
         // The defence bonus from a defensive move lasts for one incoming hit only; the level bonus
         // stays.
         aumentoDefensa = 0;

@@ -78,10 +78,10 @@ public class Player : MonoBehaviour
 
     public void recibirAtaque(int dano)
     {
-        float daPla = dano - aumentoDefensa;
-        if (daPla < 0)
-            daPla = 0.0f;
-        salud -= daPla;
+        float danoRecibido = dano - aumentoDefensa;
+        if (danoRecibido < 0)
+            danoRecibido = 0.0f;
+        salud -= danoRecibido;
         // A defence buff lasts one hit.
         aumentoDefensa = 0;
     }
