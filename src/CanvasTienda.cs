@@ -321,27 +321,27 @@ public class CanvasTienda : MonoBehaviour
         indicadores.transform.GetChild(7).gameObject.SetActive(false);
         indicadores.transform.GetChild(8).gameObject.SetActive(false);
         
-        int botiquin=0;
+        int existencia=0;
         // The checks run in order, so if a product has several flags set, the last matching one
         // (paralysis) decides which stock is read. A product with no flag set keeps a stock of 0.
         if(producto.GetComponent<Producto>().salud==true)
         {
-            botiquin = LoadingData.data.botiquines;
+            existencia = LoadingData.data.botiquines;
         }
         if (producto.GetComponent<Producto>().quemadura == true)
         {
-            botiquin = LoadingData.data.antiQuemaduras;
+            existencia = LoadingData.data.antiQuemaduras;
         }
         if (producto.GetComponent<Producto>().envenenamiento == true)
         {
-            botiquin = LoadingData.data.antiEnvenenamiento;
+            existencia = LoadingData.data.antiEnvenenamiento;
         }
         if (producto.GetComponent<Producto>().paralisis == true)
         {
-            botiquin = LoadingData.data.antiParalizado;
+            existencia = LoadingData.data.antiParalizado;
         }
         //validacion de boton de equipar
-        if (botiquin >= 1)
+        if (existencia >= 1)
         {
             indicadores.transform.GetChild(10).gameObject.GetComponent<Image>().sprite = btnEquipar;
             indicadores.transform.GetChild(10).gameObject.SetActive(true);
@@ -354,7 +354,7 @@ public class CanvasTienda : MonoBehaviour
         }
 
         //validacion de boton de compra
-        if (producto.GetComponent<Producto>().precio <= LoadingData.data.numeroMonedas && botiquin < 99)
+        if (producto.GetComponent<Producto>().precio <= LoadingData.data.numeroMonedas && existencia < 99)
         {
             indicadores.transform.GetChild(9).gameObject.SetActive(true);
             indicadores.transform.GetChild(9).GetComponent<BtnComprar>().productoCompra = producto;
@@ -609,36 +609,36 @@ public class CanvasTienda : MonoBehaviour
         // Every object tagged as an item must carry a Producto component, and for medicine its
         // fourth and fifth children must be the tens and units digits of its stock.
         GameObject[] productos = GameObject.FindGameObjectsWithTag(Tags.ARTICULO);
-        string monedas = string.Empty;
+        string existencia = string.Empty;
         foreach (GameObject articulo in productos)
         {
             if(articulo.GetComponent<Producto>().salud==true)
             {
-                monedas = LoadingData.data.botiquines.ToString();
+                existencia = LoadingData.data.botiquines.ToString();
             }
             if (articulo.GetComponent<Producto>().quemadura == true)
             {
-                monedas = LoadingData.data.antiQuemaduras.ToString();
+                existencia = LoadingData.data.antiQuemaduras.ToString();
             }
             if (articulo.GetComponent<Producto>().envenenamiento == true)
             {
-                monedas = LoadingData.data.antiEnvenenamiento.ToString();
+                existencia = LoadingData.data.antiEnvenenamiento.ToString();
             }
             if (articulo.GetComponent<Producto>().paralisis == true)
             {
-                monedas = LoadingData.data.antiParalizado.ToString();
+                existencia = LoadingData.data.antiParalizado.ToString();
             }
             // Stock is drawn as two digits. For example, 5 shows as 0 5. Longer values leave the
             // digits unchanged.
-            if (monedas.Length == 1)
+            if (existencia.Length == 1)
             {
                 articulo.transform.GetChild(3).GetComponent<RawImage>().texture = numero[0];
-                articulo.transform.GetChild(4).GetComponent<RawImage>().texture = numero[int.Parse(monedas[0].ToString())];
+                articulo.transform.GetChild(4).GetComponent<RawImage>().texture = numero[int.Parse(existencia[0].ToString())];
             }
-            else if(monedas.Length == 2)
+            else if(existencia.Length == 2)
             {
-                articulo.transform.GetChild(3).GetComponent<RawImage>().texture = numero[int.Parse(monedas[0].ToString())];
-                articulo.transform.GetChild(4).GetComponent<RawImage>().texture = numero[int.Parse(monedas[1].ToString())];
+                articulo.transform.GetChild(3).GetComponent<RawImage>().texture = numero[int.Parse(existencia[0].ToString())];
+                articulo.transform.GetChild(4).GetComponent<RawImage>().texture = numero[int.Parse(existencia[1].ToString())];
             }
         }
     }
