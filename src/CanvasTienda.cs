@@ -5,14 +5,14 @@ using System.Linq;
 
 public class CanvasTienda : MonoBehaviour
 {
-    /// <summary>
-    /// Digit textures are picked by the digit's value, so this array must hold ten images ordered 0
-    /// to 9.
-    /// </summary>
     public GameObject tienda;
     public GameObject menuRopa;
     public GameObject menuAtaques;
     public GameObject menuMedicina;
+    /// <summary>
+    /// Digit textures are picked by the digit's value, so this array must hold ten images ordered 0
+    /// to 9.
+    /// </summary>
     public Texture2D[] numero;
     public GameObject indicadores;
     public GameObject indicadorMonedas;
@@ -103,22 +103,22 @@ public class CanvasTienda : MonoBehaviour
         camisa = false;
         pantalon = false;
         casco = false;
-        foreach (ArticuloComprado temp in LoadingData.data.ropaComprada)
+        foreach (ArticuloComprado prenda in LoadingData.data.ropaComprada)
         {
             // The slot is found by substring in the item name, not by an exact match.
-            if (temp.nombre.IndexOf(Constantes.PANTALON) != -1 && temp.equipado == true)
+            if (prenda.nombre.IndexOf(Constantes.PANTALON) != -1 && prenda.equipado == true)
             {
                 pantalon = true;
             }
-            if (temp.nombre.IndexOf(Constantes.CASCO) != -1 && temp.equipado == true)
+            if (prenda.nombre.IndexOf(Constantes.CASCO) != -1 && prenda.equipado == true)
             {
                 casco = true;
             }
-            if (temp.nombre.IndexOf(Constantes.CAMISA) != -1 && temp.equipado == true)
+            if (prenda.nombre.IndexOf(Constantes.CAMISA) != -1 && prenda.equipado == true)
             {
                 camisa = true;
             }
-            if (temp.nombre.IndexOf(Constantes.BARBA) != -1 && temp.equipado == true)
+            if (prenda.nombre.IndexOf(Constantes.BARBA) != -1 && prenda.equipado == true)
             {
                 barba = true;
             }
@@ -646,13 +646,13 @@ public class CanvasTienda : MonoBehaviour
     /// The list decides the state of each tagged product: locked, equipped, bought or affordable.
     /// Its entries are matched to products by index.
     /// </summary>
-    public void activarProductos(List<ArticuloComprado> equipados)
+    public void activarProductos(List<ArticuloComprado> comprados)
     {
         GameObject[] productos = GameObject.FindGameObjectsWithTag(Tags.ARTICULO);
-        bool temporal = true;
+        bool sinCompra = true;
         foreach (GameObject articulo in productos)
         {
-            temporal = true;
+            sinCompra = true;
             // Products whose level is not below the player's level stay unavailable. For example,
             // at player level 3, only items of level 0 to 2 can be bought.
             if (articulo.GetComponent<Producto>().nivel >= LoadingData.data.nivel)
@@ -664,20 +664,20 @@ public class CanvasTienda : MonoBehaviour
                 articulo.GetComponent<Producto>().productoND();
                 continue;
             }
-            foreach (ArticuloComprado articuloTemp in equipados)
+            foreach (ArticuloComprado compra in comprados)
             {
-                if (articuloTemp.index == articulo.GetComponent<Producto>().index)
+                if (compra.index == articulo.GetComponent<Producto>().index)
                 {
                     // An equipped entry takes precedence over bought. The first entry with a
                     // matching index decides the state.
-                    if (articuloTemp.equipado == true)
+                    if (compra.equipado == true)
                     {
                         articulo.GetComponent<Producto>().noDisponible = false;
                         articulo.GetComponent<Producto>().comprado = true;
                         articulo.GetComponent<Producto>().equipado = true;
                         articulo.GetComponent<Producto>().sePuedeComprar = false;
                         articulo.GetComponent<Producto>().productoEquipado();
-                        temporal = false;
+                        sinCompra = false;
                         break;
                     }
                         articulo.GetComponent<Producto>().noDisponible = false;
@@ -685,13 +685,13 @@ public class CanvasTienda : MonoBehaviour
                         articulo.GetComponent<Producto>().equipado = false;
                         articulo.GetComponent<Producto>().sePuedeComprar = false;
                         articulo.GetComponent<Producto>().productoComprado();
-                        temporal = false;
+                        sinCompra = false;
                         break;
                 }
             }
             // If no saved entry matched, the product was never bought, so its state depends only
             // on whether the balance covers the price.
-            if (temporal)
+            if (sinCompra)
             {
                 if (articulo.GetComponent<Producto>().precio <= LoadingData.data.numeroMonedas)
                 {
