@@ -25,13 +25,13 @@ public class CanvasNivel : MonoBehaviour
     /// True while the inventory menu is closed; menuInventario toggles it to open or close the
     /// menu.
     /// </summary>
-    private bool contadorMenuInventario;
+    private bool menuInventarioCerrado;
 
     public GameObject aplicarCura;
     public GameObject monedas;
     void Start()
     {
-        contadorMenuInventario = true;
+        menuInventarioCerrado = true;
          
         player = GameObject.FindGameObjectWithTag(Tags.PLAYER);
         // Attacks are read once from the player at Start; later changes to the player's array are
@@ -142,7 +142,7 @@ public class CanvasNivel : MonoBehaviour
         // Called while the menu is open, this closes it; the flag is then set to true so the next
         // call opens it again.
         menuInventario();
-        contadorMenuInventario = true;
+        menuInventarioCerrado = true;
     }
 
     public void menuAtaques(bool bandera)
@@ -150,21 +150,21 @@ public class CanvasNivel : MonoBehaviour
         crearBotonesAtaques();
         menuAtaquesOpciones.SetActive(bandera);
         menuInventarioOpciones.SetActive(false);
-        contadorMenuInventario = true;
+        menuInventarioCerrado = true;
     }
 
     public void menuInventario()
     {
-        if (contadorMenuInventario)
+        if (menuInventarioCerrado)
         {
             menuAtaquesOpciones.SetActive(false);
-            contadorMenuInventario = false;
+            menuInventarioCerrado = false;
             crearBotonesInventario();
             menuInventarioOpciones.SetActive(true);
         }
         else
         {
-            contadorMenuInventario = true;
+            menuInventarioCerrado = true;
             menuInventarioOpciones.SetActive(false);
         }
 
